@@ -68,9 +68,12 @@ namespace AppServer {
             return "\"" + identifier.Replace("\"", "\"\"") + "\"";
         }
 
+        private static DataColumnCollection Columns(string provider) {
+            return Query("SELECT * FROM " + Name(provider) + " LIMIT 0").Columns;
+        }
+
         private static string FirstColumnEquals(string provider) {
-            string table = Name(provider);
-            return table + " WHERE " + Name(Query("SELECT * FROM " + table + " LIMIT 0").Columns[0].ColumnName) + " = @p1";
+            return Name(provider) + " WHERE " + Name(Columns(provider)[0].ColumnName) + " = @p1";
         }
 
         private static object[] Values(DataTable table) {
@@ -157,7 +160,7 @@ namespace AppServer {
         }
 
         public object AS_GetParams(string ProviderName, ref object OwnerData) {
-            return string.Join("\n", Query("SELECT * FROM " + Name(ProviderName) + " LIMIT 0").Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+            return string.Join("\n", Columns(ProviderName).Cast<DataColumn>().Select(c => c.ColumnName));
         }
 
         public object AS_RowRequest(string ProviderName, object Row, int RequestType, ref object OwnerData) {
