@@ -49,6 +49,9 @@ namespace KNmAdMenBD {
         public void Set_Appserver(string valueA, string valueB) {
             this.g_valueA = valueA;
             this.g_valueB = valueB;
+            if ((this.com != null)) {
+                ((System.ServiceModel.IClientChannel)(this.com)).Abort();
+            }
             com = new KactusDiscovery.ServiceWrapper<KNmAdMenBD.ServiceReference.IKNmAdMenWCF>(valueA, valueB).Channel;
         }
 
@@ -94,11 +97,7 @@ namespace KNmAdMenBD {
             }
             catch (System.TimeoutException Ex) {
                 this.InicializaServer();
-                result = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
-                if (result == null) {
-                    return System.DBNull.Value;
-                }
-                return result;
+                throw new System.Runtime.InteropServices.COMException(Ex.GetType().FullName + Message);
             }
             catch (System.Exception Ex){
                 throw new System.Runtime.InteropServices.COMException(Ex.GetType().FullName + Ex.Message);
@@ -263,12 +262,12 @@ namespace KNmAdMenBD {
             }catch (System.ServiceModel.CommunicationException Ex) {
                 p_data_out = 0;
                 p_txtError = Ex.Message;
-                return 0;
+                return 1;
             }
             catch (System.TimeoutException Ex) {
                 p_data_out = 0;
                 p_txtError = Ex.Message;
-                return 0;
+                return 1;
             }
             catch (System.Exception Ex) {
                 throw new System.Runtime.InteropServices.COMException(Ex.Message);
@@ -421,11 +420,7 @@ namespace KNmAdMenBD {
             }
             catch (System.TimeoutException Ex) {
                 this.InicializaServer();
-                object[] pDataINParam = ((object[])(pDataIN));
-                object[] pDataOUTParam;
-                int result = com.EjecutarSQL(pDataINParam, out pDataOUTParam, out pStError);
-                pDataOUT = pDataOUTParam;
-                return result;
+                throw new System.Runtime.InteropServices.COMException(Ex.GetType().FullName + "  " + Message);
             }
             catch (System.Exception Ex) {
                 throw new System.Runtime.InteropServices.COMException(Ex.GetType().FullName + "  " + Ex.Message);

@@ -158,13 +158,29 @@ public class KNmAdMenTests : IClassFixture<AppServerFixture> {
 
     [Fact]
     public void ADroppedConnectionIsReopenedWithTheLoginRepeated() {
-        IKNmAdMen client = Connect("pedro");
-        this.server.Host.Close();
-        this.server.Host = AppServer.AppServer.Start(this.server.Port);
-        Assert.Equal(new object[] { 7L }, Sql(client, "SELECT 7"));
-        object dataOut;
+        KNmAdMen client = Connect("pedro");
+        Sql(client, "CREATE TABLE pagos (valor)");
+        Sql(client, "INSERT INTO pagos VALUES (1)");
+        object parameters = DBNull.Value, owner = null, dataOut;
+        string error;
+        int count;
+        object delta = client.AS_GetRecords("pagos", -1, out count, 0, "", ref parameters, ref owner);
+        Action drop = () => {
+            this.server.Host.Close();
+            this.server.Host = AppServer.AppServer.Start(this.server.Port);
+        };
+        drop();
+        client.AS_GetRecords("pagos", -1, out count, 0, "", ref parameters, ref owner);
+        Assert.Equal(1, count);
         client.Generic(new object[0], out dataOut);
         Assert.Equal("pedro", ((object[])dataOut)[0]);
+        // Mono reports the drop as a TimeoutException, as it does a reply that never came:
+        // a change that may have been applied is not sent again, and the next call runs on the new session.
+        drop();
+        Assert.Throws<COMException>(() => client.AS_ApplyUpdates("pagos", delta, 0, out count, ref owner));
+        drop();
+        Assert.Throws<COMException>(() => client.EjecutarSQL(new object[] { "INSERT INTO pagos VALUES (2)" }, out dataOut, out error));
+        Assert.Equal(new object[] { 1L }, Sql(client, "SELECT valor FROM pagos"));
     }
 
     [Fact]
