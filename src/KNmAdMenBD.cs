@@ -2,7 +2,7 @@ namespace KNmAdMenBD {
     [System.Runtime.InteropServices.ComVisibleAttribute(true)]
     [System.Runtime.InteropServices.GuidAttribute("84FF16CC-7CCF-43BA-BB15-018D491B7298")]
     public interface IKNmAdMen {
-        void Set_Appserver(string valueA, string valueB);
+        void Set_Appserver(string host, string port);
 
         int ProgramLogin(object p_data_in, out object p_data_out, out string p_txtError);
 
@@ -31,8 +31,8 @@ namespace KNmAdMenBD {
         private object g_data_in;
         private object g_data_out;
         private string g_Txterror;
-        private string g_valueA;
-        private string g_valueB;
+        private string g_host;
+        private string g_port;
         
         private string Message = "El tiempo de inactividad ha sido superado, por favor ingrese nuevamente";
         
@@ -40,19 +40,19 @@ namespace KNmAdMenBD {
         }
         
         private void InicializaServer() {
-            this.Set_Appserver(this.g_valueA, this.g_valueB);
+            this.Set_Appserver(this.g_host, this.g_port);
             if ((this.ProgramLogin(this.g_data_in, out this.g_data_out, out this.g_Txterror) == 1)) {
                 throw new System.Runtime.InteropServices.COMException(this.g_Txterror);
             }
         }
         
-        public void Set_Appserver(string valueA, string valueB) {
-            this.g_valueA = valueA;
-            this.g_valueB = valueB;
+        public void Set_Appserver(string host, string port) {
+            this.g_host = host;
+            this.g_port = port;
             if ((this.com != null)) {
                 ((System.ServiceModel.IClientChannel)(this.com)).Abort();
             }
-            com = new KactusDiscovery.ServiceWrapper<KNmAdMenBD.ServiceReference.IKNmAdMenWCF>(valueA, valueB).Channel;
+            com = new KactusDiscovery.ServiceWrapper<KNmAdMenBD.ServiceReference.IKNmAdMenWCF>(host, port).Channel;
         }
 
         private void OnChannelFaulted(object sender, System.EventArgs e)
