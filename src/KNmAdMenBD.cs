@@ -69,7 +69,7 @@ namespace KNmAdMenBD {
                 }
                 else
                 {
-                    ((System.ServiceModel.ICommunicationObject)(((System.ServiceModel.IClientChannel)(this.com)))).Close();
+                    ((System.ServiceModel.IClientChannel)(this.com)).Close();
                 }
             }
         }
@@ -252,9 +252,8 @@ namespace KNmAdMenBD {
         public int ProgramLogin(object p_data_in, out object p_data_out, out string p_txtError) {
             try {
                 this.g_data_in = p_data_in;
-                object[] pDataINParam = ((object[])(p_data_in));
                 object[] pDataOUTParam;
-                int result = com.ProgramLogin(pDataINParam, out pDataOUTParam, out p_txtError);
+                int result = com.ProgramLogin(((object[])(p_data_in)), out pDataOUTParam, out p_txtError);
                 p_data_out = pDataOUTParam;
                 return result;
             }catch (System.ServiceModel.FaultException Ex) {
@@ -341,9 +340,8 @@ namespace KNmAdMenBD {
         
         public void BuscarPathProgramaArreglo(object pArrPrograma, string pStParams, string pStTipUsua, string pStCodUsua, out object pDataOUT) {
             try {
-                object[] pArrProgramaParam = ((object[])(pArrPrograma));
                 object[] pDataOUTParam;
-                com.BuscarPathProgramaArreglo(pArrProgramaParam, pStParams, pStTipUsua, pStCodUsua, out pDataOUTParam);
+                com.BuscarPathProgramaArreglo(((object[])(pArrPrograma)), pStParams, pStTipUsua, pStCodUsua, out pDataOUTParam);
                 pDataOUT = pDataOUTParam;
             }
             catch (System.ServiceModel.FaultException Ex) {
@@ -362,9 +360,7 @@ namespace KNmAdMenBD {
         
         public int GenerarRMT(object pDataIN) {
             try {
-                object[] pDataINParam = ((object[])(pDataIN));
-                int result = com.GenerarRMT(pDataINParam);
-                return result;
+                return com.GenerarRMT(((object[])(pDataIN)));
             }
             catch (System.ServiceModel.FaultException Ex) {
                 throw new System.Runtime.InteropServices.COMException(Ex.Message);
@@ -382,8 +378,7 @@ namespace KNmAdMenBD {
         
         public void AsignaEmpresa(object pDataIN) {
             try {
-                object[] pDataINParam = ((object[])(pDataIN));
-                com.AsignaEmpresa(pDataINParam);
+                com.AsignaEmpresa(((object[])(pDataIN)));
             }
             catch (System.ServiceModel.FaultException Ex) {
                 throw new System.Runtime.InteropServices.COMException(Ex.Message);
@@ -401,9 +396,8 @@ namespace KNmAdMenBD {
         
         public int EjecutarSQL(object pDataIN, out object pDataOUT, out string pStError) {
             try {
-                object[] pDataINParam = ((object[])(pDataIN));
                 object[] pDataOUTParam;
-                int result = com.EjecutarSQL(pDataINParam, out pDataOUTParam, out pStError);
+                int result = com.EjecutarSQL(((object[])(pDataIN)), out pDataOUTParam, out pStError);
                 pDataOUT = pDataOUTParam;
                 return result;
             }
@@ -412,9 +406,8 @@ namespace KNmAdMenBD {
             }
             catch (System.ServiceModel.CommunicationException Ex) {
                 this.InicializaServer();
-                object[] pDataINParam = ((object[])(pDataIN));
                 object[] pDataOUTParam;
-                int result = com.EjecutarSQL(pDataINParam, out pDataOUTParam, out pStError);
+                int result = com.EjecutarSQL(((object[])(pDataIN)), out pDataOUTParam, out pStError);
                 pDataOUT = pDataOUTParam;
                 return result;
             }
